@@ -42,7 +42,7 @@ namespace NLog.XmlLayout
                     }
                     // The time uses the current culture's separators, so the same event can render
                     // differently on other machines.
-                    WriteToAttribute(textWriter, "time", logEvent.TimeStamp.ToString("M/d/yyyy HH:mm:ss tt"));
+                    WriteToAttribute(textWriter, "time", logEvent.TimeStamp.ToString("M/d/yyyy h:mm:ss tt"));
 
                     textWriter.WriteStartElement("Message");
                     textWriter.WriteString(logEvent.Message);
