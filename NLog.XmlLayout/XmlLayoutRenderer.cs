@@ -57,9 +57,8 @@ namespace NLog.XmlLayout
                             textWriter.WriteStartElement("Parameter");
                             // A string pair is written as name and value attributes; any other
                             // object writes only its ToString value.
-                            if (p is KeyValuePair<String, String>)
+                            if (p is KeyValuePair<String, String> param)
                             {
-                                KeyValuePair<String, String> param = (KeyValuePair<String, String>)p;
                                 WriteToAttribute(textWriter, "name", param.Key);
                                 WriteToAttribute(textWriter, "value", param.Value);
                             }
